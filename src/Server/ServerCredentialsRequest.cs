@@ -1,0 +1,9 @@
+namespace Shared.Model.Messages.Server
+{
+    /// <summary>
+    /// Request that carries no fields beyond the version header.
+    /// </summary>
+    public class ServerCredentialsRequest : MessageBase
+    {
+    }
+}
