@@ -33,9 +33,8 @@ namespace Shared.Model.Messages.Server
             writer.Write(Content, Encoding.UTF8);
             // FromUser must be set; it is used without a null check.
             FromUser.Serialize(writer);
-            // Only the minor number is tested, so a 1.0 message would skip MessageId; the reader
-            // applies the same test, so the two sides still match.
-            if (ApiVersion.Minor >= 3)
+            // MessageId exists from 0.3 on, in every major version after 0.
+            if (ApiVersion.Major > 0 || ApiVersion.Minor >= 3)
             {
                 writer.Write(MessageId);
             }
@@ -50,7 +49,7 @@ namespace Shared.Model.Messages.Server
             Content = reader.ReadString(Encoding.UTF8);
             FromUser = new UserInfo();
             FromUser.Deserialize(reader);
-            if (ApiVersion.Minor >= 3)
+            if (ApiVersion.Major > 0 || ApiVersion.Minor >= 3)
             {
                 MessageId = reader.ReadGuid();
             }

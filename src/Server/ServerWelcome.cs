@@ -14,12 +14,10 @@ namespace Shared.Model.Messages.Server
         public List<ChannelInfo> AvailableChannels { get; set; } = new List<ChannelInfo>();
         public string DisplayId { get; set; }
 
-        /// <summary>
-        /// The list is not cleared first, so deserializing twice into one instance duplicates the
-        /// channels.
-        /// </summary>
         protected override void DeserializeInternal(BinaryReader reader)
         {
+            // Clearing first means reusing an instance never appends duplicate channels.
+            AvailableChannels.Clear();
             var count = reader.ReadInt32();
             for (var i = 0; i < count; i++)
             {

@@ -29,9 +29,8 @@ namespace Shared.Model.Messages.Server
             ToUser.Serialize(writer);
             FromUser.Serialize(writer);
             writer.Write(Content, Encoding.UTF8);
-            // Only the minor number is tested; a 1.x message with a minor below 6 would omit
-            // MessageId on both sides.
-            if (ApiVersion.Minor >= 6)
+            // MessageId exists from 0.6 on, in every major version after 0.
+            if (ApiVersion.Major > 0 || ApiVersion.Minor >= 6)
             {
                 writer.Write(MessageId);
             }
@@ -52,7 +51,7 @@ namespace Shared.Model.Messages.Server
             FromUser = new UserInfo();
             FromUser.Deserialize(reader);
             Content = reader.ReadString(Encoding.UTF8);
-            if (ApiVersion.Minor >= 6)
+            if (ApiVersion.Major > 0 || ApiVersion.Minor >= 6)
             {
                 MessageId = reader.ReadGuid();
             }
