@@ -70,13 +70,11 @@ namespace Shared.Model.Messages
         {
             try
             {
-                // Major and minor are compared separately, so 1.0 against 0.7 counts as both newer
-                // and older and runs both hooks.
-                if (ApiVersion.Major > targetVersion.Major || ApiVersion.Minor > targetVersion.Minor)
+                if (ApiVersion > targetVersion)
                 {
                     DowngradeTo(targetVersion);
                 }
-                if (ApiVersion.Major < targetVersion.Major || ApiVersion.Minor < targetVersion.Minor)
+                if (ApiVersion < targetVersion)
                 {
                     UpgradeTo(targetVersion);
                 }

@@ -31,7 +31,7 @@ namespace Shared.Tests
 
         private static UserInfo User(string name, UserType type = UserType.User)
         {
-            return new UserInfo { Name = name, DisplayId = name + "#1", UserType = type };
+            return new UserInfo { Id = Guid.NewGuid(), Name = name, DisplayId = name + "#1", UserType = type };
         }
 
         private static ChannelInfo Channel(string name, params UserInfo[] members)
@@ -80,6 +80,7 @@ namespace Shared.Tests
             Assert.True(channel.IsMember);
             Assert.True(channel.IsSilenced);
             Assert.Equal(2, channel.Members.Count);
+            Assert.Equal(welcome.AvailableChannels[0].Members[0].Id, channel.Members[0].Id);
             Assert.Equal("zoë", channel.Members[0].Name);
             Assert.Equal("zoë#1", channel.Members[0].DisplayId);
             Assert.Equal(UserType.Admin, channel.Members[0].UserType);

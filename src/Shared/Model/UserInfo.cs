@@ -19,8 +19,7 @@ namespace Shared.Model
         
         protected override void SerializeInternal(BinaryWriter writer)
         {
-            // The wire always carries an empty Guid here, so a reader never gets the real Id back.
-            writer.Write(Guid.Empty);
+            writer.Write(Id);
             // Null names become "UNKNOWN" so the length-prefixed string can always be written.
             writer.Write(Name ?? "UNKNOWN", Encoding.UTF8);
             writer.Write(DisplayId ?? "UNKNOWN", Encoding.UTF8);
