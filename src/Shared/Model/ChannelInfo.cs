@@ -66,13 +66,13 @@ namespace Shared.Model
         /// </summary>
         protected override void UpgradeTo(Version targetApiVersion)
         {
-            Members.ForEach((m => m.MigrateTo(targetApiVersion)));
+            Members.ForEach(m => m.MigrateTo(targetApiVersion));
             base.UpgradeTo(targetApiVersion);
         }
 
         protected override void DowngradeTo(Version targetApiVersion)
         {
-            Members.ForEach((m => m.MigrateTo(targetApiVersion)));
+            Members.ForEach(m => m.MigrateTo(targetApiVersion));
             base.DowngradeTo(targetApiVersion);
         }
     }
